@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class VersionControll : MonoBehaviour
+{
+    void Start()
+    {
+        GetComponent<Text>().text = 'V'+Application.version + "   Evrivo";
+    }
+}
