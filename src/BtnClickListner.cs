@@ -44,6 +44,7 @@ public class BtnClickListner : MonoBehaviour {
         }
        
         playBtnAudios = !playBtnAudios;
+        PlayerPrefs.SetInt(LocalSaveKey.Volum, playBtnAudios ? LocalSaveValue.VolumOn : LocalSaveValue.VolumOff);
     }
 
     void BtnAudioPlay() {

@@ -369,6 +369,7 @@ public class LocalSaveControll : MonoBehaviour
      }
     void VolumSprite()
     {
+        BtnClickListner.playBtnAudios = PlayerPrefs.GetInt(LocalSaveKey.Volum) == LocalSaveValue.VolumOn;
         if(PlayerPrefs.GetInt(LocalSaveKey.Volum) == LocalSaveValue.VolumOn)
         {
             Volum.GetComponent<Image>().sprite = VolumOn;
