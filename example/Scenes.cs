@@ -22,7 +22,7 @@ public static class Scenes
         GameObject controller = Make("GameController");
         switch (scene)
         {
-            case "Unlimit": Unlimit(canvas); break;
+            case "Unlimit": Unlimit(canvas, controller); break;
             case "Change": controller.AddComponent<ChangeModeController>().Player = GameObject.Find("Player"); break;
             case "Cookie": case "Cookie2": Cookie(canvas, controller); break;
             case "DarkNight": case "DarkNight2": Night(canvas, controller); break;
@@ -181,13 +181,12 @@ public static class Scenes
         }
     }
 
-    static void Unlimit(GameObject canvas)
+    static void Unlimit(GameObject canvas, GameObject controller)
     {
         GameObject matrix = Make("Matrix");
         matrix.transform.position = new Vector3(0, -10, 0);
         MakeObstacle("Tube1", matrix, -10);
         MakeObstacle("Tube2", matrix, -30);
-        GameObject controller = GameObject.Find("GameController");
         controller.AddComponent<UnlimitGameController>().matrix = matrix;
         CountForUnlimit count = controller.AddComponent<CountForUnlimit>();
         GameObject gameOver = canvas.transform.Find("GameOver").gameObject;

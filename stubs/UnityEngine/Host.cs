@@ -30,7 +30,7 @@ namespace StandIn
             loading = true;
             layOut(name);
             loading = false;
-            foreach (GameObject o in objects.ToArray()) WakeUp(o);
+            foreach (GameObject o in objects.ToArray()) if (o.transform.parent == null) WakeUp(o);
             StartAll();
         }
 
@@ -48,7 +48,7 @@ namespace StandIn
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
-            foreach (Rigidbody body in Live<Rigidbody>()) if (!body.destroyed) body.Fall(Time.deltaTime);
+            foreach (Rigidbody body in Live<Rigidbody>()) body.Fall(Time.deltaTime);
             StartAll();
             foreach (MonoBehaviour script in Live<MonoBehaviour>()) if (Runs(script)) Send(script, "Update");
         }
