@@ -70,6 +70,7 @@ public class LocalSaveKey
     public static List<string> GetAllLevel()
     {
 
+        allLevel.Clear();
         for (int i = 1; i <= levelAmount; i++)
         {
             allLevel.Add("Level"+ i.ToString());

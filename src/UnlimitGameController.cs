@@ -32,7 +32,7 @@ public class UnlimitGameController : MonoBehaviour
         if(x>=4)
         {
             TimerForDestroy += Time.deltaTime;
-            if (TimerForDestroy >= 6)
+            if (TimerForDestroy >= 3)
             {
                 TimerForDestroy = 0;
                 Destroy(colonList[0]);

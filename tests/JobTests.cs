@@ -14,6 +14,7 @@ public class JobTests : GameTest
         Assert.Equal(LocalSaveValue.Normal, PlayerPrefs.GetInt(LocalSaveKey.Difficulty));
         Assert.Equal("Black", PlayerPrefs.GetString(LocalSaveKey.ObstacleColor));
         Assert.Equal(LocalSaveValue.NormalMove, PlayerPrefs.GetInt(LocalSaveKey.ReverseMove));
+        Assert.Equal(LocalSaveKey.levelAmount, LocalSaveKey.GetAllLevel().Count);
         Assert.All(new[] { "Level1", "Level24", LocalSaveKey.ScoreInUnlimit, LocalSaveKey.Cookie2, "Girl", "Cry" }, key => Assert.True(PlayerPrefs.HasKey(key)));
         PlayerPrefs.SetInt(LocalSaveKey.Difficulty, LocalSaveValue.Easy);
         Program.Load("0");
@@ -241,7 +242,8 @@ public class JobTests : GameTest
         Program.Wait(3.1f);
         Assert.Equal(-63, GameObject.Find("Matrix(Clone)").transform.position.y, 3);
         Program.Wait(12);
-        Assert.Equal(-116, GameObject.Find("Matrix(Clone)").transform.position.y, 3);
+        // the oldest segment goes each time one is made, so the second is gone
+        Assert.Equal(-169, GameObject.Find("Matrix(Clone)").transform.position.y, 3);
         Assert.StartsWith("时间:15.1", Get<Text>("TimeText").text);
         Assert.StartsWith("下降距离:", Get<Text>("DistanceText").text);
         Program.Touch("Tube1");
