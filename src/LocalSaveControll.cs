@@ -134,10 +134,10 @@ public class LocalSaveControll : MonoBehaviour
         }
         // 成就
 
-        GameObject[] achieveGrounp = GameObject.FindGameObjectsWithTag("Achieve");
-        for (int i = 0; i < achieveGrounp.Length; i++)
+        GameObject[] achieveGroup = GameObject.FindGameObjectsWithTag("Achieve");
+        for (int i = 0; i < achieveGroup.Length; i++)
         {
-            if (!PlayerPrefs.HasKey(achieveGrounp[i].name)) PlayerPrefs.SetInt(achieveGrounp[i].name,0);
+            if (!PlayerPrefs.HasKey(achieveGroup[i].name)) PlayerPrefs.SetInt(achieveGroup[i].name,0);
         }
     }
 
@@ -185,8 +185,8 @@ public class LocalSaveControll : MonoBehaviour
         // 选择关卡
         for (int i = 0; i < levelBtns.Length; i++)
         {
-            Image result = levelBtns[i].transform.Find("Green").GetComponent<Image>();
-            Image break1 = levelBtns[i].transform.Find("Head").GetComponent<Image>();
+            Image green = levelBtns[i].transform.Find("Green").GetComponent<Image>();
+            Image head = levelBtns[i].transform.Find("Head").GetComponent<Image>();
             // 通过了
             if (PlayerPrefs.GetInt(levelBtns[i].name) == LocalSaveValue.LevelPassEasy)
             {
@@ -205,7 +205,7 @@ public class LocalSaveControll : MonoBehaviour
                     levelBtns[i + 1].GetComponent<Button>().enabled = true;
                     levelBtns[i + 1].GetComponent<Image>().color = new Color(0, 253, 253, 253);
                 }
-                result.enabled = true;
+                green.enabled = true;
              
             }     
             // 通过了
@@ -216,8 +216,8 @@ public class LocalSaveControll : MonoBehaviour
                     levelBtns[i + 1].GetComponent<Button>().enabled = true;
                     levelBtns[i + 1].GetComponent<Image>().color = new Color(0, 253, 253, 253);
                 }
-                result.enabled = false;
-                break1.enabled = true;
+                green.enabled = false;
+                head.enabled = true;
             }
             else
             {

@@ -7,7 +7,7 @@ public class UnlimitGameController : MonoBehaviour
     float Timer;
     float TimerForDestroy;
     Vector3 distance = new Vector3(-3,53,0);
-    List<GameObject> colonList = new List<GameObject>();
+    List<GameObject> cloneList = new List<GameObject>();
     public GameObject matrix;
     private int x = 1;
 
@@ -25,7 +25,7 @@ public class UnlimitGameController : MonoBehaviour
         {
             Timer = 0;
             GameObject instance = Instantiate(matrix,matrix.transform.position-distance*x, Quaternion.identity);
-            colonList.Add(instance);
+            cloneList.Add(instance);
             x++;
 
         }
@@ -35,8 +35,8 @@ public class UnlimitGameController : MonoBehaviour
             if (TimerForDestroy >= 3)
             {
                 TimerForDestroy = 0;
-                Destroy(colonList[0]);
-                colonList.RemoveAt(0);
+                Destroy(cloneList[0]);
+                cloneList.RemoveAt(0);
             }
         }
     }
