@@ -57,7 +57,7 @@ public class BtnClickListner : MonoBehaviour {
     // 设置反向移动
     public void ReverseMoveBtn() {
             BtnAudioPlay();
-        if (PlayerPrefs.GetInt("ReverseMove") == 1)
+        if (PlayerPrefs.GetInt(LocalSaveKey.ReverseMove) == LocalSaveValue.NormalMove)
         {
             ReverseWarn.SetActive(true);
         }
@@ -68,10 +68,10 @@ public class BtnClickListner : MonoBehaviour {
 
     public void ConfirmReverseMove() {
 
-        PlayerPrefs.SetInt("ReverseMove", -1);
+        PlayerPrefs.SetInt(LocalSaveKey.ReverseMove, LocalSaveValue.ReverseMove);
         ReverseWarn.SetActive(false);
         ReverseBtnText.color = Color.gray;
-        PlayerPrefs.SetInt("ReverseWorld", 1);
+        PlayerPrefs.SetInt(LocalSaveKey.ReverseWorld, LocalSaveValue.ReverseWorldPass);
     }
 
     public void CancelReverseMove() {
@@ -81,7 +81,7 @@ public class BtnClickListner : MonoBehaviour {
 
     public void ConfirmNormalMove()
     {
-        PlayerPrefs.SetInt("ReverseMove", 1);
+        PlayerPrefs.SetInt(LocalSaveKey.ReverseMove, LocalSaveValue.NormalMove);
         NormalWarn.SetActive(false);
         ReverseBtnText.color = Color.white;
         PlayerPrefs.SetInt("Cry", 1);
@@ -113,7 +113,7 @@ public class BtnClickListner : MonoBehaviour {
     public void EndIntro() {
         BtnMotion(1, 2);
         // 下一次不再显示引导文字
-        PlayerPrefs.SetInt("EndIntro",1);
+        PlayerPrefs.SetInt(LocalSaveKey.EndIntro, LocalSaveValue.EndIntro);
         if (gameObject.name == "ImOldBtn") {
             PlayerPrefs.SetInt("PlayedFirst",1);
         }
@@ -125,7 +125,7 @@ public class BtnClickListner : MonoBehaviour {
     {
         BtnMotion(1, 2);
         // 每个新区域只显示一遍兼顾EndIntro == 1
-        PlayerPrefs.SetInt("EndIntro", 2);
+        PlayerPrefs.SetInt(LocalSaveKey.EndIntro, LocalSaveValue.EndNewArea);
         GameObject player = GameObject.Find("Player");
         player.GetComponent<Rigidbody>().useGravity = true;
     }
@@ -141,7 +141,7 @@ public class BtnClickListner : MonoBehaviour {
     // 难度选择按钮函数们
     public void ChooseEasy() {
         //难度
-        PlayerPrefs.SetInt("Difficulty", 1);
+        PlayerPrefs.SetInt(LocalSaveKey.Difficulty, LocalSaveValue.Easy);
        
         transform.Find("ChooseTip").GetComponent<Image>().enabled = true;
         GameObject.Find("Normal/ChooseTip").GetComponent<Image>().enabled = false;
@@ -149,7 +149,7 @@ public class BtnClickListner : MonoBehaviour {
     }
 
     public void ChooseNormal() {
-        PlayerPrefs.SetInt("Difficulty", 2);
+        PlayerPrefs.SetInt(LocalSaveKey.Difficulty, LocalSaveValue.Normal);
         transform.Find("ChooseTip").GetComponent<Image>().enabled = true;
         GameObject.Find("Easy/ChooseTip").GetComponent<Image>().enabled = false;
         GameObject.Find("Difficult/ChooseTip").GetComponent<Image>().enabled = false;
@@ -158,14 +158,14 @@ public class BtnClickListner : MonoBehaviour {
     public void ChooseDifficult()
     {
         List<string> levels = LocalSaveKey.GetAllLevel();
-        for (int i = 0; i < 24; i++)
+        for (int i = 0; i < LocalSaveKey.levelAmount; i++)
         {
             // 只有难度第一玩过后，才显示困难选项
-            if (PlayerPrefs.GetInt(levels[i]) >= 2)
+            if (PlayerPrefs.GetInt(levels[i]) >= LocalSaveValue.LevelPassNormal)
             {
-                if (i == 23)
+                if (i == LocalSaveKey.levelAmount - 1)
                 {
-                    PlayerPrefs.SetInt("Difficulty", 3);
+                    PlayerPrefs.SetInt(LocalSaveKey.Difficulty, LocalSaveValue.Difficult);
                     transform.Find("ChooseTip").GetComponent<Image>().enabled = true;
                     GameObject.Find("Normal/ChooseTip").GetComponent<Image>().enabled = false;
                     GameObject.Find("Easy/ChooseTip").GetComponent<Image>().enabled = false;
@@ -191,16 +191,14 @@ public class BtnClickListner : MonoBehaviour {
             {
                 ObstacleColors[i].transform.Find("ChooseTip").GetComponent<Image>().enabled = true;
                 tubeMat.color = ObstacleColors[i].GetComponent<Image>().color;
-                PlayerPrefs.SetString("ObstacleColor", ObstacleColors[i].name);
+                PlayerPrefs.SetString(LocalSaveKey.ObstacleColor, ObstacleColors[i].name);
             }
             else {
                 ObstacleColors[i].transform.Find("ChooseTip").GetComponent<Image>().enabled = false;
             }
         }
-        int temp = PlayerPrefs.GetInt("ColorChoose");
-        temp++;
-        PlayerPrefs.SetInt("ColorChoose",temp);
-        if (PlayerPrefs.GetInt("ColorChoose") >= 10)
+        PlayerPrefs.SetInt(LocalSaveKey.ColorChoose, PlayerPrefs.GetInt(LocalSaveKey.ColorChoose) + 1);
+        if (PlayerPrefs.GetInt(LocalSaveKey.ColorChoose) >= 10)
         {
             PlayerPrefs.SetInt("Girl",1);
         }

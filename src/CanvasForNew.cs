@@ -6,7 +6,7 @@ public class CanvasForNew : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
         Canvas canvas = GetComponent<Canvas>();
-        if (PlayerPrefs.GetInt("EndIntro") == 0)
+        if (PlayerPrefs.GetInt(LocalSaveKey.EndIntro) == LocalSaveValue.NewPlayer)
         {
             print("新手");
             player = GameObject.Find("Player");

@@ -6,7 +6,7 @@ public class CanvasForNewArea : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
         Canvas canvas = GetComponent<Canvas>();
-        if (PlayerPrefs.GetInt("EndIntro") == 1)
+        if (PlayerPrefs.GetInt(LocalSaveKey.EndIntro) == LocalSaveValue.EndIntro)
         {
             player = GameObject.Find("Player");
             player.GetComponent<Rigidbody>().useGravity = false;

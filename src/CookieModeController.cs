@@ -29,10 +29,10 @@ public class CookieModeController : MonoBehaviour {
         if (count == 0) {
             if (SceneManager.GetActiveScene().name == "Cookie")
             {
-                PlayerPrefs.SetInt("Cookie", 1);
+                PlayerPrefs.SetInt(LocalSaveKey.Cookie, LocalSaveValue.CookiePass);
             }
             else {
-                PlayerPrefs.SetInt("Cookie2", 1);
+                PlayerPrefs.SetInt(LocalSaveKey.Cookie2, LocalSaveValue.Cookie2Pass);
             }
             
             if (BtnClickListner.playBtnAudios)

@@ -15,17 +15,17 @@ public class LevelControll : MonoBehaviour {
         Image normalImage = transform.Find("NormalImage").GetComponent<Image>();
         Image difficultImage = transform.Find("DifficultImage").GetComponent<Image>();
         // 难度选择
-        if (PlayerPrefs.GetInt("Difficulty") == 1)
+        if (PlayerPrefs.GetInt(LocalSaveKey.Difficulty) == LocalSaveValue.Easy)
         {
             Time.timeScale = 1;
             easyImage.enabled = true;
         }
-        else if (PlayerPrefs.GetInt("Difficulty") == 2)
+        else if (PlayerPrefs.GetInt(LocalSaveKey.Difficulty) == LocalSaveValue.Normal)
         {
             Time.timeScale = 1;
             normalImage.enabled = true;
         }
-        else if (PlayerPrefs.GetInt("Difficulty") == 3)
+        else if (PlayerPrefs.GetInt(LocalSaveKey.Difficulty) == LocalSaveValue.Difficult)
         {
             Time.timeScale = 1.28f;
             difficultImage.enabled = true;

@@ -43,7 +43,7 @@ public class LocalSaveControll : MonoBehaviour
         // 走一段路
         if (!PlayerPrefs.HasKey(LocalSaveKey.Walking))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.Walking, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.Walking, LocalSaveValue.WalkingNotPass);
         }
         // 走一段路
         if (!PlayerPrefs.HasKey(LocalSaveKey.WalkingFail))
@@ -53,17 +53,17 @@ public class LocalSaveControll : MonoBehaviour
         // 暗夜
         if (!PlayerPrefs.HasKey(LocalSaveKey.DarkNight))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.DarkNight, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.DarkNight, LocalSaveValue.DarkNightNotPass);
         }
         // 变形
         if (!PlayerPrefs.HasKey(LocalSaveKey.Change))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.Change, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.Change, LocalSaveValue.ChangeNotPass);
         }
         // 曲奇
         if (!PlayerPrefs.HasKey(LocalSaveKey.Cookie))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.Cookie, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.Cookie, LocalSaveValue.CookieNotPass);
         }
         // 曲奇失败
         if (!PlayerPrefs.HasKey(LocalSaveKey.CookieFail))
@@ -73,23 +73,23 @@ public class LocalSaveControll : MonoBehaviour
         // 曲奇2
         if (!PlayerPrefs.HasKey(LocalSaveKey.Cookie2))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.Cookie2, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.Cookie2, LocalSaveValue.Cookie2NotPass);
         }
         // 暗夜2
         if (!PlayerPrefs.HasKey(LocalSaveKey.DarkNight2))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.DarkNight2, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.DarkNight2, LocalSaveValue.DarkNight2NotPass);
         }
         // 反转世界
         if (!PlayerPrefs.HasKey(LocalSaveKey.ReverseWorld))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.ReverseWorld, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.ReverseWorld, LocalSaveValue.ReverseWorldNotPass);
         }
         print("反转世界：" + PlayerPrefs.GetInt(LocalSaveKey.ReverseWorld));
         // 反转世界2
         if (!PlayerPrefs.HasKey(LocalSaveKey.ReverseWorld2))
         {
-            PlayerPrefs.SetInt(LocalSaveKey.ReverseWorld2, 0);
+            PlayerPrefs.SetInt(LocalSaveKey.ReverseWorld2, LocalSaveValue.ReverseWorld2NotPass);
         }
         print("反转世界2：" + PlayerPrefs.GetInt(LocalSaveKey.ReverseWorld2));
 
@@ -114,7 +114,7 @@ public class LocalSaveControll : MonoBehaviour
         {
             if (!PlayerPrefs.HasKey(AllLevel[i-1]))
             {
-                PlayerPrefs.SetInt(AllLevel[i-1], 0);
+                PlayerPrefs.SetInt(AllLevel[i-1], LocalSaveValue.LevelNotPass);
             }
             else
             {
